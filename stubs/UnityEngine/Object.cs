@@ -34,6 +34,7 @@ namespace UnityEngine
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject copy = source.Copy(null);
+			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.localRotation = rotation;
 			Engine.Activated(copy, false);
