@@ -16,9 +16,11 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
-		/// <summary>Keeps the world position.</summary>
+		/// <summary>Keeps the world position. As in Unity, a transform cannot become its own ancestor.</summary>
 		public void SetParent(Transform p)
 		{
+			for (Transform t = p; t != null; t = t.parentTransform)
+				if (t == this) { Debug.Log("Cannot make " + name + " a child of itself"); return; }
 			Vector3 world = position;
 			Adopt(p);
 			position = world;
