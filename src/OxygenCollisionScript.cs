@@ -61,7 +61,7 @@ public class OxygenCollisionScript : MonoBehaviour {
             OxygenParticles = collider.transform.GetChild(0).gameObject;
             OxygenPS = OxygenParticles.transform.GetComponent<ParticleSystem>();
             OxygenPS.Play();
-            _OxyAni.StartCoroutine("ToolsMoveIn" , collider.gameObject);
+            _OxyAni.StartCoroutine("ToolsMoveIn");
             _soundcontroller.PlayOxygenMaskSound();
         }
     }
