@@ -24,6 +24,28 @@ public abstract class Play
 
 	protected static SoundController Sound { get { return Object.FindObjectOfType<SoundController>(); } }
 
+	/// <summary>The gift pop-up: its box, glow, animated box and reward text, with its fade and a
+	/// rate pop-up beside it.</summary>
+	protected static RewardPopUp Gift(GameObject parent)
+	{
+		GameObject gift = Scenes.Obj("Gift", Scenes.Obj("Reward", parent));
+		gift.transform.localScale = new Vector3(0f, 0f, 0f);
+		gift.AddComponent<UnityEngine.UI.Button>();
+		gift.AddComponent<TweenScale>().enabled = false;
+		RewardPopUp reward = gift.AddComponent<RewardPopUp>();
+		Scenes.Obj("GiftGlow", gift);
+		Scenes.Obj("GiftBox", gift).AddComponent<Animation>();
+		GameObject text = Scenes.Obj("RewardText", gift);
+		text.AddComponent<TweenScale>().enabled = false;
+		text.AddComponent<TweenPosition>().enabled = false;
+		reward.settings_buttons = Scenes.Obj("Settings");
+		reward.Fade_reward = Scenes.Img("FadeReward");
+		reward.Fade_reward.SetActive(false);
+		reward.rate = Scenes.Obj("Rate");
+		reward.rate.AddComponent<RatePopuUp>().parent = Scenes.Obj("RatePopup", null, null, 0f, -1200f);
+		return reward;
+	}
+
 	/// <summary>Launches the game and lands on the main menu.</summary>
 	protected static void Launch()
 	{

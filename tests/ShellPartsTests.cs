@@ -263,24 +263,7 @@ public class ShellPartsTests : Play
 	static RewardPopUp GiftScene()
 	{
 		Launch();
-		return Scene<RewardPopUp>("Gift", () =>
-		{
-			GameObject gift = Obj("Gift", Obj("Reward"));
-			gift.transform.localScale = new Vector3(0f, 0f, 0f);
-			gift.AddComponent<Button>();
-			gift.AddComponent<TweenScale>().enabled = false;
-			RewardPopUp reward = gift.AddComponent<RewardPopUp>();
-			Obj("GiftGlow", gift);
-			Obj("GiftBox", gift).AddComponent<Animation>();
-			GameObject text = Obj("RewardText", gift);
-			text.AddComponent<TweenScale>().enabled = false;
-			text.AddComponent<TweenPosition>().enabled = false;
-			reward.settings_buttons = Obj("Settings");
-			reward.Fade_reward = Img("FadeReward");
-			reward.Fade_reward.SetActive(false);
-			reward.rate = Obj("Rate");
-			reward.rate.AddComponent<RatePopuUp>().parent = Obj("RatePopup", null, null, 0f, -1200f);
-		});
+		return Scene<RewardPopUp>("Gift", () => Gift(null));
 	}
 
 	[Fact]
