@@ -272,7 +272,7 @@ public class scissor_collider : MonoBehaviour {
 
 		iTween.RotateTo (collider.gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
 		iTween.RotateTo (collider.transform.GetChild (0).gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
-		iTween.RotateTo (collider.transform.GetChild (0).gameObject.gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
+		iTween.RotateTo (collider.transform.GetChild (1).gameObject.gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
 
 		collider.transform.parent = tray_scissor.transform;
 
