@@ -351,6 +351,15 @@ public abstract class Surgery : Play
 		handler.EndDrag();
 	}
 
+	/// <summary>Picks up a tray whose tool leaves it, and waits for the tray to settle at its size.</summary>
+	protected MoveTool Pick(int tray)
+	{
+		MoveTool handler = trays[tray].GetComponent<MoveTool>();
+		handler.BeginDrag();
+		Engine.Run(0.12f);
+		return handler;
+	}
+
 	/// <summary>Moves a tool already out of its tray with its own drag handler.</summary>
 	protected static void Move(GameObject target, Action drag, float dx = 0f, float dy = 0f)
 	{
@@ -380,8 +389,7 @@ public abstract class Surgery : Play
 
 	protected void Tissue()
 	{
-		MoveTool tray = trays[3].GetComponent<MoveTool>();
-		tray.BeginDrag();
+		MoveTool tray = Pick(3);
 		for (int i = 0; i < 25 && trays[3].tag != "Untagged"; i++) { Move(blood, tray.Drag); Move(blood, tray.Drag, 300f); }
 		Engine.Run(2.5f);
 	}
@@ -452,8 +460,7 @@ public abstract class Surgery : Play
 
 	protected void Veins()
 	{
-		MoveTool tray = trays[9].GetComponent<MoveTool>();
-		tray.BeginDrag();
+		MoveTool tray = Pick(9);
 		Move(veins.transform.GetChild(0).gameObject, tray.Drag);
 		scissor_collider any = veins.transform.GetChild(0).GetComponent<scissor_collider>();
 		for (int k = 1; k < 4; k++) { Engine.Run(1f); Move(veins.transform.GetChild(k).gameObject, () => any.Sew_Drag(sew)); }
@@ -475,7 +482,7 @@ public abstract class Surgery : Play
 		jhilri.JhilriPointerClick();
 		Engine.Run(3.5f);
 		MoveTool clips = trays[10].GetComponent<MoveTool>();
-		foreach (GameObject spot in spots) { clips.BeginDrag(); Move(spot, clips.Drag); clips.EndDrag(); Engine.Run(0.35f); }
+		foreach (GameObject spot in spots) { Pick(10); Move(spot, clips.Drag); clips.EndDrag(); Engine.Run(0.35f); }
 		Engine.Run(1.2f);
 		jhilri.JhilriPointerClick();
 		Engine.Run(1.7f);
@@ -490,8 +497,7 @@ public abstract class Surgery : Play
 	{
 		Taps(handle.transform.parent.parent.GetComponent<StrecherAnimation>().handle_click, 9);
 		Engine.Run(3.5f);
-		MoveTool tray = trays[9].GetComponent<MoveTool>();
-		tray.BeginDrag();
+		MoveTool tray = Pick(9);
 		Move(stitches.transform.GetChild(0).gameObject, tray.Drag);
 		scissor_collider any = veins.transform.GetChild(0).GetComponent<scissor_collider>();
 		for (int k = 1; k < 8; k++) { Engine.Run(1f); Move(Children(stitches)[k], () => any.Sew_Drag(sew)); }

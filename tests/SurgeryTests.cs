@@ -75,8 +75,7 @@ public class SurgeryTests : Surgery
 		Injection();
 		Marker();
 		Knife();
-		MoveTool tray = trays[3].GetComponent<MoveTool>();
-		tray.BeginDrag();
+		MoveTool tray = Pick(3);
 		Move(blood, tray.Drag);
 		Engine.Run(0.1f);
 		Assert.Equal(0.95f, blood.GetComponent<Image>().color.a, 3);
@@ -111,5 +110,148 @@ public class SurgeryTests : Surgery
 		Assert.Equal(-7f, X(5), 3);
 		Assert.True(Shown(jhilriC.transform.GetChild(0).gameObject, 0));
 		Assert.Equal(0f, bar.transform.GetChild(0).GetComponent<Image>().fillAmount);
+	}
+
+	[Fact]
+	public void MembraneLayersGoAsideLeftThenRightAndLaterTheLungsRightThenLeft()
+	{
+		Injection();
+		Marker();
+		Knife();
+		Tissue();
+		Spreader();
+		Drop(5, jhilriC.transform.GetChild(0).gameObject);
+		Assert.True(jhilri_collider.left_done && tapText.activeSelf);
+		Engine.Run(0.2f);
+		jhilri.JhilriPointerClick();
+		Engine.Run(1.2f);
+		Assert.Equal(-315f, layerLeft.transform.localPosition.x, 3);
+		Assert.True(Shown(jhilriC.transform.GetChild(1).gameObject, 0));
+		jhilri.JhilriBeginDrag();
+		Move(jhilriC.transform.GetChild(1).gameObject, jhilri.JhilriDrag);
+		Engine.Run(0.2f);
+		jhilri.JhilriPointerClick();
+		Engine.Run(2f);
+		Assert.Equal(315f, jhilri.layer_right.transform.localPosition.x, 3);
+		Assert.Equal(-7f, X(6), 3);
+		Assert.True(Shown(spots[0], 2));
+		Ribs();
+		Assert.True(Shown(lungC.transform.GetChild(1).gameObject, 0));
+		LungsAside();
+		Assert.Equal(310f, jhilri.lung_right.transform.localPosition.x, 3);
+		Assert.Equal(-310f, lungLeft.transform.localPosition.x, 3);
+		Assert.Equal(-7f, X(7), 3);
+		Assert.True(Shown(veins.transform.GetChild(0).gameObject, 2));
+	}
+
+	[Fact]
+	public void ElevenRibCutsThenTheSkeletonGoesOutOnTheHandTray()
+	{
+		Opening();
+		LayersAside();
+		Drop(6, spots[0]);
+		Assert.Equal("Untagged", plier.tag);
+		Engine.Run(0.5f);
+		Assert.True(spots[0].transform.GetChild(0).gameObject.activeSelf);
+		Engine.Run(0.7f);
+		Assert.Equal("MovingToolsTag", plier.tag);
+		for (int k = 1; k < 11; k++) { Move(spots[k], plier.Drag); Engine.Run(1.2f); }
+		Assert.Equal(11, plier_collider.collision_no);
+		Engine.Run(1.4f);
+		Assert.Equal(new Vector3(94f, -480f, 0f), handTray.transform.localPosition);
+		Assert.True(Shown(skeletonBack, 0));
+		Assert.Equal(616f, X(6), 3);
+		Move(handTray, plier.skeletoncut_drag);
+		Assert.Same(handTray.transform, skeleton.transform.parent);
+		Engine.Run(1.6f);
+		Assert.False(Shown(skeleton));
+		Assert.Equal("MovingToolsTag", jhilri.tag);
+		Assert.True(Shown(lungC.transform.GetChild(1).gameObject, 0));
+	}
+
+	[Fact]
+	public void FourScissorCutsLeaveBothBladesStraightThenTheTongsTakeTheHeartToTheHandTray()
+	{
+		Chest();
+		Drop(7, veins.transform.GetChild(0).gameObject);
+		for (int k = 1; k < 4; k++)
+		{
+			Engine.Run(2.4f, 0.03f);
+			Assert.True(Shown(veins.transform.GetChild(k - 1).gameObject, 0));
+			foreach (int blade in new[] { 0, 1 })
+				Assert.Equal(0f, Mathf.DeltaAngle(0f, scissors.transform.GetChild(blade).localRotation.eulerAngles.z), 2);
+			Move(veins.transform.GetChild(k).gameObject, scissors.scissor_drag);
+		}
+		Engine.Run(3.6f);
+		Assert.Equal(616f, X(7), 3);
+		Assert.Equal(-7f, X(8), 3);
+		Assert.Equal("HeartTag", heart.tag);
+		Assert.True(Shown(heart, 0));
+		Drop(8, heart);
+		Assert.Same(tongs.transform, heart.transform.parent);
+		Engine.Run(1.6f);
+		Move(handTray, tongs.MovingTongDrag, 67f, -226f);
+		Engine.Run(2.6f);
+		Assert.Same(handTray.transform, heart.transform.parent);
+		Assert.Equal("FreshHeartTag", heart.tag);
+		Assert.Equal("Zoom_Gameplay_2/heart insides/heart/1", heart.GetComponent<Image>().sprite.name);
+		Assert.False(tongs.gameObject.activeSelf);
+		Assert.Equal("TrayTongs", trays[8].tag);
+		Assert.True(Shown(veins.transform.GetChild(3).gameObject, 3));
+	}
+
+	[Fact]
+	public void FourPipesGoInThenTheFreshHeartIsPlacedAndThePipesClickedAndTheSewingTrayComes()
+	{
+		Chest();
+		HeartOut();
+		HeartMachine_Animation pump = heartMachine.GetComponent<HeartMachine_Animation>();
+		for (int k = 0; k < 4; k++)
+		{
+			Assert.Equal("PipeTag", pipes[k].tag);
+			Move(veins.transform.GetChild(k).gameObject, () => pump.drag_pipes(pipes[k]));
+			Assert.Same(veins.transform.GetChild(k), pipes[k].transform.parent);
+			Engine.Run(1.1f);
+		}
+		Engine.Run(4f);
+		Assert.Equal(190f, handTray.transform.localPosition.x, 3);
+		Assert.Equal("FreshHeartColliderTag", freshTarget.tag);
+		Assert.True(Shown(freshTarget, 0));
+		Move(freshTarget, heart.GetComponent<Heart_Animation>().HeartDrag);
+		Assert.Same(wound.transform.GetChild(0), heart.transform.parent);
+		Assert.Equal("Untagged", heart.tag);
+		foreach (GameObject pipe in pipes) pump.click_pipes(pipe);
+		Assert.All(pipes, p => Assert.Same(heartMachine.transform, p.transform.parent));
+		Engine.Run(1.5f);
+		Assert.Equal(-7f, X(9), 3);
+		Assert.True(Shown(veins.transform.GetChild(3).gameObject, 2));
+	}
+
+	[Fact]
+	public void FourVeinsAreSewnThenTheTongsHoldTheFreshHeartUntilItBeats()
+	{
+		Chest();
+		HeartOut();
+		HeartMachine();
+		MoveTool tray = Pick(9);
+		Move(veins.transform.GetChild(0).gameObject, tray.Drag);
+		scissor_collider any = veins.transform.GetChild(0).GetComponent<scissor_collider>();
+		for (int k = 1; k < 4; k++) { Engine.Run(1f); Move(veins.transform.GetChild(k).gameObject, () => any.Sew_Drag(sew)); }
+		Engine.Run(1f);
+		Assert.All(Children(veins), v => Assert.True(Shown(v, 1) && !Shown(v, 0)));
+		Engine.Run(3.2f);
+		Assert.Equal(616f, X(9), 3);
+		Assert.Equal(-7f, X(8), 3);
+		Assert.True(Shown(GameObject.Find("tong_hint2")));
+		Assert.Equal(10, ToolNo);
+		Drop(8, freshTarget);
+		Assert.Same(freshTarget.transform, tongs.transform.parent);
+		Engine.Run(3.5f);
+		Assert.StartsWith("Heart/fresh/", heart.GetComponent<Image>().sprite.name);
+		Assert.Equal(1, Seen("sound _heartbeat"));
+		Engine.Run(2.5f);
+		Assert.Equal(11, ToolNo);
+		Assert.Equal(616f, X(8), 3);
+		Assert.Equal("JhilriClickTag2", jhilri.tag);
 	}
 }
