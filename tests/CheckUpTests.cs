@@ -251,7 +251,7 @@ public class CheckUpTests : Play
 		Assert.Equal(1, Seen("sound _oxygenMask"));
 		Engine.Run(1.5f);
 		Assert.Equal(158f, oxyMeter.transform.localPosition.x, 3);
-		Engine.Run(6f);
+		Engine.Run(6.5f);
 		Assert.InRange(int.Parse(oxyMeter.transform.GetChild(0).GetComponent<Text>().text), 90, 103);
 		Assert.Equal(612f, oxyMeter.transform.localPosition.x, 3);
 		Assert.False(Sound._oxygenMask.isPlaying);

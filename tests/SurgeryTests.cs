@@ -254,4 +254,144 @@ public class SurgeryTests : Surgery
 		Assert.Equal(616f, X(8), 3);
 		Assert.Equal("JhilriClickTag2", jhilri.tag);
 	}
+
+	[Fact]
+	public void LungsAndSkeletonComeBackElevenClipsGoOnAndTheMembraneLayersGoBack()
+	{
+		HeartSwap();
+		jhilri.JhilriPointerClick();
+		Engine.Run(1.7f);
+		Assert.Equal(-180f, lungLeft.transform.localPosition.x, 3);
+		jhilri.JhilriBeginDrag();
+		Move(lungC.transform.GetChild(2).gameObject, jhilri.JhilriDrag);
+		Engine.Run(0.2f);
+		jhilri.JhilriPointerClick();
+		Engine.Run(3.5f);
+		Assert.Equal(180f, jhilri.lung_right.transform.localPosition.x, 3);
+		GameObject bones = GameObject.Find("tissue");
+		Assert.Equal("skeleton_cut", bones.transform.parent.name);
+		Assert.Equal(-7f, X(10), 3);
+		Assert.Equal(12, ToolNo);
+		MoveTool clips = trays[10].GetComponent<MoveTool>();
+		foreach (GameObject spot in spots)
+		{
+			Pick(10);
+			Move(spot, clips.Drag);
+			Assert.True(Shown(spot, 1));
+			clips.EndDrag();
+			Engine.Run(0.35f);
+		}
+		Assert.Equal("skeleton_cut", spots[0].transform.parent.parent.name);
+		Engine.Run(1.2f);
+		Assert.Equal(616f, X(10), 3);
+		jhilri.JhilriPointerClick();
+		Engine.Run(1.7f);
+		Assert.Equal(-121f, layerLeft.transform.localPosition.x, 3);
+		jhilri.JhilriBeginDrag();
+		Move(jhilriGoBack, jhilri.JhilriDrag);
+		Engine.Run(0.2f);
+		jhilri.JhilriPointerClick();
+		Engine.Run(3.5f);
+		Assert.Equal(112f, jhilri.layer_right.transform.localPosition.x, 3);
+		Assert.Same(trays[5].transform, jhilri.transform.parent);
+		Assert.Equal(616f, X(5), 3);
+		Assert.Equal("Untagged", handle.tag);
+		Assert.True(Shown(jhilri.strecher_hint));
+	}
+
+	[Fact]
+	public void SpreaderClosesInNineTapsThenEightStitchesAndTheSewingTrayGoesBack()
+	{
+		HeartSwap();
+		Closing();
+		Taps(handle.transform.parent.parent.GetComponent<StrecherAnimation>().handle_click, 9);
+		Assert.Equal(0f, wound.GetComponent<RectTransform>().sizeDelta.x);
+		Assert.Equal(0f, wound.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta.x);
+		Engine.Run(3.5f);
+		Assert.Equal(-7f, X(9), 3);
+		Assert.All(Children(stitches), s => Assert.True(s.tag == "StitchCutColliderTag" && Shown(s, 0)));
+		MoveTool tray = Pick(9);
+		Move(stitches.transform.GetChild(0).gameObject, tray.Drag);
+		scissor_collider any = veins.transform.GetChild(0).GetComponent<scissor_collider>();
+		for (int k = 1; k < 8; k++) { Engine.Run(1f); Move(Children(stitches)[k], () => any.Sew_Drag(sew)); }
+		Engine.Run(1f);
+		Assert.All(Children(stitches), s => Assert.True(Shown(s, 0) && !s.GetComponent<BoxCollider2D>().enabled));
+		Assert.Equal(8, Seen("sound _stitchesSound") - 4);
+		Engine.Run(2.6f);
+		Assert.Same(trays[9].transform, sew.transform.parent);
+		Assert.Equal(616f, X(9), 3);
+		Assert.Equal(-7f, X(11), 3);
+	}
+
+	[Fact]
+	public void MedicinePoursOnThePatchThenTheBottleGoesBackAndTheBandageHintsShow()
+	{
+		HeartSwap();
+		Closing();
+		Stitching();
+		MoveMedicine tray = trays[11].GetComponent<MoveMedicine>();
+		tray.BeginDrag();
+		GameObject bottle = trays[11].transform.GetChild(0).gameObject, cap = trays[11].transform.GetChild(1).gameObject;
+		Assert.True(Shown(cap));
+		Move(medicine, tray.Drag);
+		Assert.Same(medicine.transform, bottle.transform.parent);
+		Engine.Run(1.3f);
+		Assert.InRange(Engine.Alpha(medicine.GetComponent<Image>()), 0.3f, 0.6f);
+		Assert.True(bottle.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
+		Engine.Run(1.3f);
+		Assert.Same(trays[11].transform, bottle.transform.parent);
+		Assert.False(Shown(bottle) || Shown(cap));
+		Engine.Run(2.4f);
+		Assert.Equal(616f, X(11), 3);
+		Assert.Equal(-7f, X(12), 3);
+		Assert.All(Children(bandageC), b => Assert.True(Shown(b) && Shown(b, 0)));
+		Assert.True(bandageC.transform.GetChild(6).GetChild(0).GetComponent<TweenPosition>().enabled);
+	}
+
+	[Fact]
+	public void SevenBandageTurnsThenWellDoneUnlocksTheNextCharacterAndTheGiftOpens()
+	{
+		HeartSwap();
+		Closing();
+		Stitching();
+		Medicine();
+		GameObject[] segments = Children(bandageC);
+		BandageCollider wrap = segments[0].GetComponent<BandageCollider>();
+		Drop(12, segments[6]);
+		for (int k = 5; k >= 0; k--)
+		{
+			Engine.Run(2.6f);
+			Assert.Equal(1f, segments[k + 1].GetComponent<Image>().fillAmount);
+			Assert.True(segments[k].GetComponent<BoxCollider2D>().enabled);
+			Move(segments[k], () => wrap.BanadageDrag(bandage));
+		}
+		Engine.Run(2.1f);
+		Assert.Equal(1f, segments[0].GetComponent<Image>().fillAmount);
+		Assert.False(MyUtils.GetBool(MyConstants.CHAACTER_2));
+		Engine.Run(2.6f);
+		Assert.Equal(616f, X(12), 3);
+		Assert.Equal(new Vector3(1f, 1f, 1f), wellDone.transform.GetChild(1).localScale);
+		Assert.True(Shown(wellDone, 0));
+		Assert.True(MyUtils.GetBool(MyConstants.CHAACTER_2));
+
+		ToolsMoveOut_2 end = manager.GetComponent<ToolsMoveOut_2>();
+		MyUtils.SetInt(MyConstants.SELECTED_CHARACTER, 2);
+		end.StartCoroutine("WellDone");
+		Engine.Run(0.5f);
+		Assert.True(MyUtils.GetBool(MyConstants.CHAACTER_3));
+		MyUtils.SetInt(MyConstants.SELECTED_CHARACTER, 3);
+		MyUtils.SetBool(MyConstants.CHAACTER_2, false);
+		MyUtils.SetBool(MyConstants.CHAACTER_3, false);
+		end.StartCoroutine("WellDone");
+		Engine.Run(0.5f);
+		Assert.False(MyUtils.GetBool(MyConstants.CHAACTER_2) || MyUtils.GetBool(MyConstants.CHAACTER_3));
+
+		end.HomeClicked("Gift");
+		Assert.True(giftParent.activeSelf);
+		Engine.Run(2.1f);
+		Assert.Equal(1, Seen("ad shown: Unity Ads"));
+		end.HomeClicked("SelectionScreen");
+		Engine.Step();
+		Assert.Equal("SelectionScreen", Application.loadedLevelName);
+	}
 }
