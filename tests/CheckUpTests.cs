@@ -19,13 +19,6 @@ public class CheckUpTests : Play
 
 	static GameObject[] Three(GameObject g) { return new[] { g, g, g }; }
 
-	static GameObject Target(string name, string tag, float x, float y, GameObject parent = null)
-	{
-		GameObject target = Obj(name, parent, tag, x, y);
-		target.AddComponent<BoxCollider2D>().size = new Vector2(100f, 100f);
-		return target;
-	}
-
 	/// <summary>A tray in its slot, off screen, locked, with its moving tool as child 0.</summary>
 	GameObject Tray(int i, string tag, string tool, string toolTag)
 	{
@@ -35,8 +28,8 @@ public class CheckUpTests : Play
 		touch.GameManager = manager;
 		touch.returnPosition = new Vector3(-7f, 50f, 0f);
 		touch.hand = Three(hand);
-		GameObject moving = Img(tool, trays[i], false, toolTag);
-		moving.AddComponent<BoxCollider2D>().size = new Vector2(40f, 40f);
+		GameObject moving = Spot(tool, trays[i], toolTag, 0f, 0f, true, 40f);
+		moving.AddComponent<Image>().enabled = false;
 		return moving;
 	}
 
@@ -83,12 +76,12 @@ public class CheckUpTests : Play
 		story.nurse_loc = "Nurse/nurse_";
 		story.txtString = nurseText;
 
-		hand = Target("sugarcollider_hand", "SugarColliderTag", 800f, 0f, Obj("Arm", null, null, 0f, -300f));
+		hand = Spot("sugarcollider_hand", Obj("Arm", null, null, 0f, -300f), "SugarColliderTag", 800f, 0f);
 		blood = Img("Blood", hand, false);
 		blood.AddComponent<TweenScale>().enabled = false;
 		Img("SugarHint", hand, false);
 
-		GameObject oxygenTarget = Target("oxygenCollider", "OxygenColliderTag", 0f, 300f);
+		GameObject oxygenTarget = Spot("oxygenCollider", null, "OxygenColliderTag", 0f, 300f);
 		Img("OxygenHint", oxygenTarget);
 		GameObject mask = Tray(0, "Tray", "movingOxy", "TrayOxygen");
 		Obj("OxygenParticles", mask).AddComponent<ParticleSystem>();
@@ -103,7 +96,7 @@ public class CheckUpTests : Play
 		oxygenDrop.OxyMachine = oxyMeter;
 		oxygenDrop.expression = face;
 
-		GameObject thermTarget = Target("thermCollider", "ThermColliderTag", 0f, 100f);
+		GameObject thermTarget = Spot("thermCollider", null, "ThermColliderTag", 0f, 100f);
 		Img("ThermHint", thermTarget, false);
 		GameObject therm = Tray(1, "Tray", "movingTherm", "TrayTemperature");
 		Obj("ThermReading", therm).AddComponent<Text>().enabled = false;
@@ -118,7 +111,7 @@ public class CheckUpTests : Play
 		thermDrop.GameManager = manager;
 		thermDrop.expression = face;
 
-		GameObject bpTarget = Target("bpCollider", "BPColliderTag", 0f, -100f);
+		GameObject bpTarget = Spot("bpCollider", null, "BPColliderTag", 0f, -100f);
 		Img("BPHint", bpTarget, false);
 		cuff = Tray(2, "Tray", "movingBP", "TrayBP");
 		(bpMeter = Obj("BPMeter", null, null, -618f, -185f)).AddComponent<BPmeter_Ani>();

@@ -46,6 +46,15 @@ public abstract class Play
 		return reward;
 	}
 
+	/// <summary>An object with a trigger box, on or off.</summary>
+	protected static GameObject Spot(string name, GameObject parent, string tag, float x, float y, bool on = true, float size = 60f)
+	{
+		GameObject spot = Scenes.Obj(name, parent, tag, x, y);
+		spot.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
+		spot.GetComponent<BoxCollider2D>().enabled = on;
+		return spot;
+	}
+
 	/// <summary>Launches the game and lands on the main menu.</summary>
 	protected static void Launch()
 	{

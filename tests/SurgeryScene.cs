@@ -28,14 +28,6 @@ public abstract class Surgery : Play
 		Engine.Load("GamePlay_2");
 	}
 
-	static GameObject Spot(string name, GameObject parent, string tag, float x, float y, bool on = true, float size = 60f)
-	{
-		GameObject spot = Obj(name, parent, tag, x, y);
-		spot.AddComponent<BoxCollider2D>().size = new Vector2(size, size);
-		spot.GetComponent<BoxCollider2D>().enabled = on;
-		return spot;
-	}
-
 	static GameObject Hints(GameObject parent, int count, bool tween = false)
 	{
 		GameObject last = null;
