@@ -179,7 +179,7 @@ public class SurgeryTests : Surgery
 			Engine.Run(2.4f, 0.03f);
 			Assert.True(Shown(veins.transform.GetChild(k - 1).gameObject, 0));
 			foreach (int blade in new[] { 0, 1 })
-				Assert.Equal(0f, Mathf.DeltaAngle(0f, scissors.transform.GetChild(blade).localRotation.eulerAngles.z), 2);
+				Assert.Equal(0f, (scissors.transform.GetChild(blade).localRotation.eulerAngles.z + 180f) % 360f - 180f, 2);
 			Move(veins.transform.GetChild(k).gameObject, scissors.scissor_drag);
 		}
 		Engine.Run(3.6f);

@@ -61,7 +61,7 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
 
-	public static class Mathf
+	internal static class Mathf
 	{
 		public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
 		public static float Clamp01(float value) { return Math.Max(0f, Math.Min(1f, value)); }
