@@ -41,10 +41,7 @@ public class CheckUpTests : Play
 		ToolsMoveInScript moveIn = manager.AddComponent<ToolsMoveInScript>();
 		ToolsMoveOutScript moveOut = manager.AddComponent<ToolsMoveOutScript>();
 		manager.AddComponent<HintAnimation>();
-		OnCollision_Script collision = manager.AddComponent<OnCollision_Script>();
-		collision.finishParticles = Obj("FinishParticles");
-		collision.finishParticles.AddComponent<ParticleSystem>();
-		Obj("Stars", collision.finishParticles).AddComponent<ParticleSystem>();
+		OnCollision_Script collision = Collision(manager);
 		(sparks = Obj("Sparks")).AddComponent<ParticleSystem>();
 		face = Img("Face", null, false);
 		_FaceExpressions faces = face.AddComponent<_FaceExpressions>();

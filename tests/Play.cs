@@ -46,6 +46,16 @@ public abstract class Play
 		return reward;
 	}
 
+	/// <summary>The level's shared feedback: tool bumps and the finish particles, with their stars.</summary>
+	protected static OnCollision_Script Collision(GameObject manager)
+	{
+		OnCollision_Script collision = manager.AddComponent<OnCollision_Script>();
+		collision.finishParticles = Scenes.Obj("FinishParticles");
+		collision.finishParticles.AddComponent<ParticleSystem>();
+		Scenes.Obj("Stars", collision.finishParticles).AddComponent<ParticleSystem>();
+		return collision;
+	}
+
 	/// <summary>An object with a trigger box, on or off.</summary>
 	protected static GameObject Spot(string name, GameObject parent, string tag, float x, float y, bool on = true, float size = 60f)
 	{

@@ -55,10 +55,7 @@ public abstract class Surgery : Play
 		ToolLockCount_2 locks = manager.AddComponent<ToolLockCount_2>();
 		ToolsMoveIn_2 moveIn = manager.AddComponent<ToolsMoveIn_2>();
 		ToolsMoveOut_2 moveOut = manager.AddComponent<ToolsMoveOut_2>();
-		OnCollision_Script collision = manager.AddComponent<OnCollision_Script>();
-		collision.finishParticles = Obj("FinishParticles");
-		collision.finishParticles.AddComponent<ParticleSystem>();
-		Obj("Stars", collision.finishParticles).AddComponent<ParticleSystem>();
+		OnCollision_Script collision = Collision(manager);
 		(moveIn.sparks = Obj("Sparks")).AddComponent<ParticleSystem>();
 		moveIn.GameManager = moveOut.Manager = manager;
 		wellDone = Obj("WellDone");
