@@ -244,9 +244,10 @@ namespace UnityEngine
 		/// simply called.</summary>
 		internal static Coroutine CallByName(MonoBehaviour b, string name, object[] args)
 		{
-			ParameterInfo[] ps = Method(b, name, args.Length, "StartCoroutine").GetParameters();
+			MethodInfo m = Method(b, name, args.Length, "StartCoroutine");
+			ParameterInfo[] ps = m.GetParameters();
 			object[] converted = args.Select((a, i) => a == null || ps[i].ParameterType.IsInstanceOfType(a) ? a : Convert.ChangeType(a, ps[i].ParameterType)).ToArray();
-			return Invoke(b, Find(b.GetType(), name), converted);
+			return Invoke(b, m, converted);
 		}
 
 		internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator e)
