@@ -103,8 +103,10 @@ public class SoundController : MonoBehaviour {
 	}
 
 	public void ClickBP(){
-		// Plays regardless of SFX_KEY_SOUND.
-		bpClick.Play();
+		if (MyUtils.GetBool (MyConstants.SFX_KEY_SOUND)) 
+		{
+			bpClick.Play();
+		}
 	}
 
 	public void DisableBgMusic()

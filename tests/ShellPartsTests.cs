@@ -65,11 +65,13 @@ public class ShellPartsTests : Play
 		s.PlayButtonTapSound();
 		s.PlayHeartBeat();
 		Assert.Equal(1, Seen("sound _BtnButtonTap"));
-		Assert.Equal(0, Seen("sound _heartbeat"));
+		s.ClickBP();
+		Assert.Equal(0, Seen("sound _heartbeat") + Seen("sound bpClick"));
 		Engine.Press(KeyCode.D);
 		Engine.Step();
 		s.PlayHeartBeat();
-		Assert.Equal(1, Seen("sound _heartbeat"));
+		s.ClickBP();
+		Assert.Equal(2, Seen("sound _heartbeat") + Seen("sound bpClick"));
 
 		s.PlayBgMusic();
 		Assert.True(s._bgMusic.isPlaying && !s._MainMenuBG.isPlaying);
