@@ -29,7 +29,7 @@ public class ProgressBarScipt : MonoBehaviour {
 
     IEnumerator load(float amount)
     {
-        for (int i = 0; i < (amount / 0.01); i++)
+        for (int i = 0; i < System.Math.Round(amount / 0.01); i++)
         {
             yield return new WaitForSeconds(0.01f);
 

@@ -84,9 +84,10 @@ public abstract class Surgery : Play
 		Hints(blood, 1);
 		Tissue_WipeBlood wipe = blood.AddComponent<Tissue_WipeBlood>();
 		wipe.GameManager = manager;
-		bar = Obj("ProgressBar", null, null, -1500f, 1500f);
+		bar = Obj("ProgressBar", null, null, -2500f, 1500f);
 		bar.AddComponent<TweenPosition>().enabled = false;
-		bar.GetComponent<TweenPosition>().from = bar.GetComponent<TweenPosition>().to = new Vector3(-1500f, 1500f, 0f);
+		bar.GetComponent<TweenPosition>().from = new Vector3(-2500f, 1500f, 0f);
+		bar.GetComponent<TweenPosition>().to = new Vector3(-1500f, 1500f, 0f);
 		Img("fill", bar).GetComponent<Image>().fillAmount = 0f;
 		bar.AddComponent<ProgressBarScipt>();
 		wipe.progress_bar = bar;

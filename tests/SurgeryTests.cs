@@ -81,6 +81,9 @@ public class SurgeryTests : Surgery
 		Assert.Equal(0.95f, blood.GetComponent<Image>().color.a, 3);
 		Assert.Equal(0.05f, tissue.transform.GetChild(0).GetComponent<Image>().color.a, 3);
 		Assert.True(bar.transform.GetChild(0).GetComponent<Image>().fillAmount > 0f);
+		for (int i = 1; i < 19; i++) { Move(blood, tray.Drag, 300f); Move(blood, tray.Drag); Engine.Run(0.15f); }
+		Assert.True(bar.transform.GetChild(0).GetComponent<Image>().fillAmount < 1f);
+		Assert.Equal(-1500f, bar.transform.localPosition.x, 3);
 		Tissue();
 		Assert.True(blood.GetComponent<Image>().color.a <= 0f);
 		Assert.False(tissue.activeSelf);
