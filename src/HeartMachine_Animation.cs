@@ -67,6 +67,8 @@ public class HeartMachine_Animation : MonoBehaviour {
 			// to this object.
 			pipe.transform.parent.GetChild (4).GetComponent<Image>().enabled = false;
 			pipe.transform.parent = gameObject.transform;
+			// A placed pipe takes no more clicks, so only four different pipes reach the end step.
+			pipe.tag = "Untagged";
 			iTween.RotateTo(pipe,iTween.Hash("Z",-300,"time",1.5f,"islocal",true));
 			iTween.MoveTo(pipe,iTween.Hash("position",new Vector3(100,-300,0),"time",1.5f,"islocal",true));
             // Uses ==, so the end step runs once, on exactly the fourth click; later clicks never

@@ -223,7 +223,11 @@ public class SurgeryTests : Surgery
 		Move(freshTarget, heart.GetComponent<Heart_Animation>().HeartDrag);
 		Assert.Same(wound.transform.GetChild(0), heart.transform.parent);
 		Assert.Equal("Untagged", heart.tag);
-		foreach (GameObject pipe in pipes) pump.click_pipes(pipe);
+		pump.click_pipes(pipes[0]);
+		for (int k = 0; k < 3; k++) pump.click_pipes(pipes[k]);
+		Engine.Run(1.5f);
+		Assert.NotEqual(-7f, X(9), 3);
+		pump.click_pipes(pipes[3]);
 		Assert.All(pipes, p => Assert.Same(heartMachine.transform, p.transform.parent));
 		Engine.Run(1.5f);
 		Assert.Equal(-7f, X(9), 3);
