@@ -58,7 +58,7 @@ public class SplashManager : MonoBehaviour
 	IEnumerator ButtonsMoveIn (GameObject image)
 	{
 		yield return new WaitForSeconds (0.1f);
-		tween = image.AddComponent<TweenPosition>();
+		TweenPosition tween = image.AddComponent<TweenPosition>();
 		tween.from = image.transform.localPosition;
 		// A bounce: rise to y=18 over 0.1 s, then drop back to y=0. Each wait matches its tween's
 		// duration before the tween is destroyed.
