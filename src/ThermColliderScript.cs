@@ -51,7 +51,7 @@ public class ThermColliderScript : MonoBehaviour
                 // Turned off so a second trigger cannot restart the sequence.
                 gameObject.GetComponent<BoxCollider2D>().enabled = false;
                 iTween.MoveTo(collider.gameObject, iTween.Hash("position", new Vector3(67, -54, 0f), "time", 0.1f, "islocal", true));
-                iTween.RotateTo(collider.gameObject, iTween.Hash("z", 12.3f, "duration", 0.1f));
+                iTween.RotateTo(collider.gameObject, iTween.Hash("z", 12.3f, "time", 0.1f));
                 _soundcontroller.PlayButtonTapSound();
                 _thermMachineAnimation.StartCoroutine("ToolsMoveIn");
             }

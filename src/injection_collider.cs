@@ -40,7 +40,7 @@ public class injection_collider : MonoBehaviour {
             injection_body.transform.SetParent(gameObject.transform);
             iTween.MoveTo(injection_body, iTween.Hash("position", new Vector3(52f, -40f, 0f),
             "time", 0.1f, "islocal", true));
-            iTween.RotateTo(injection_body, iTween.Hash("z", 30f, "duration", 0.1f));
+            iTween.RotateTo(injection_body, iTween.Hash("z", 30f, "time", 0.1f));
            
             _soundcontroller.PlayButtonTapSound();
         }

@@ -38,7 +38,7 @@ public class marker_collider : MonoBehaviour {
             iTween.MoveTo(collider.gameObject,
             iTween.Hash("position", new Vector3(67f, -104f, 0f),
             "time", 0.1f, "islocal", true));
-            iTween.RotateTo(collider.gameObject, iTween.Hash("z", 30f, "duration", 0.1f));
+            iTween.RotateTo(collider.gameObject, iTween.Hash("z", 30f, "time", 0.1f));
             _soundcontroller.PlayButtonTapSound();
         }
         if (gameObject.tag == "KnifeColliderTag" && collider.name == "moving_knife")

@@ -61,7 +61,7 @@ public class plier_collider : MonoBehaviour {
             iTween.MoveTo(collider.gameObject,
             iTween.Hash("position", new Vector3(90f, -118f, 0f),
             "time", 0.1f, "islocal", true));
-            iTween.RotateTo(collider.gameObject, iTween.Hash("z", 30f, "duration", 0.1f));
+            iTween.RotateTo(collider.gameObject, iTween.Hash("z", 30f, "time", 0.1f));
             _plieranimation_script.StartCoroutine("PlierAnimation", gameObject);
 
         }
