@@ -16,7 +16,6 @@ public class SplashManager : MonoBehaviour
 	public GameObject moreButton;
 	public GameObject musicButton;
 	public GameObject playButton;
-	private TweenPosition tween;
 
 	private SoundController _soundcontroller;
 	private PlayButtonMovingIn _playButtonMovingIn;
