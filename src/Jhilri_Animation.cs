@@ -111,13 +111,13 @@ public class Jhilri_Animation : MonoBehaviour {
         // is now Untagged, so this block is skipped until the next drop.
         if (gameObject.tag == "JhilriClickTag" && layers_remove)
         {
-            MonoBehaviour.print("Lungs remove");
-            MonoBehaviour.print("Left:" + Lung_Collider.lungleft_done);
-            MonoBehaviour.print("Right" + Lung_Collider.lungright_done);
+            print("Lungs remove");
+            print("Left:" + Lung_Collider.lungleft_done);
+            print("Right" + Lung_Collider.lungright_done);
             // The left lung is checked first, so once both flags are true only this branch runs.
             if (Lung_Collider.lungleft_done)
             {
-                MonoBehaviour.print("Remove left lung");
+                print("Remove left lung");
                 iTween.MoveTo(lung_left, iTween.Hash("position", new Vector3(-310, lung_left.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-208, gameObject.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 iTween.MoveTo(tray_jhilri, iTween.Hash("position", new Vector3(-7, 60, 0), "time", 1, "islocal", true));
@@ -135,7 +135,7 @@ public class Jhilri_Animation : MonoBehaviour {
             // points to the left lung.
             if (Lung_Collider.lungright_done && !Lung_Collider.lungleft_done)
             {
-                MonoBehaviour.print("Remove right lung");
+                print("Remove right lung");
                 iTween.MoveTo(lung_right, iTween.Hash("position", new Vector3(310, lung_right.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(218, gameObject.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 gameObject.tag = "MovingToolsTag";
@@ -153,7 +153,7 @@ public class Jhilri_Animation : MonoBehaviour {
             if (!leftlung_back)
             {
                 _soundcontroller.PlayPopupWooshSound();
-                MonoBehaviour.print("Bring left lung back");
+                print("Bring left lung back");
                 // Removes the hint child under the left-lung slot so it cannot be shown again.
                 Destroy(lung_c.transform.GetChild(0).GetChild(0).gameObject);
                 iTween.MoveTo(lung_left, iTween.Hash("position", new Vector3(-180, lung_left.transform.localPosition.y, 0), "time", 1, "islocal", true));
@@ -169,7 +169,7 @@ public class Jhilri_Animation : MonoBehaviour {
             }
             else
             {
-                MonoBehaviour.print("Bring right lung back");
+                print("Bring right lung back");
                 _soundcontroller.PlayPopupWooshSound();
                 Destroy(lung_c.transform.GetChild(1).GetChild(0).gameObject);
                 // Like line 76, the y value comes from the left lung.
@@ -198,7 +198,7 @@ public class Jhilri_Animation : MonoBehaviour {
         {
             if (!lefttissue_back)
             {
-                MonoBehaviour.print("Bring Left Tissue Back");
+                print("Bring Left Tissue Back");
                 _soundcontroller.PlayPopupWooshSound();
                 Destroy(jhilri_c.transform.GetChild(0).GetChild(1).gameObject);
                 iTween.MoveTo(layer_left, iTween.Hash("position", new Vector3(-121, lung_left.transform.localPosition.y, 0), "time", 1, "islocal", true));
@@ -216,7 +216,7 @@ public class Jhilri_Animation : MonoBehaviour {
             }
             else
             {
-                MonoBehaviour.print("Bring right Tissue Back");
+                print("Bring right Tissue Back");
                 _soundcontroller.PlayPopupWooshSound();
                 // After this branch the tool is Untagged, and MoveBack parks it in its tray after
                 // 1 s.
@@ -239,11 +239,11 @@ public class Jhilri_Animation : MonoBehaviour {
     /// </summary>
     public void JhilriBeginDrag()
     {
-            MonoBehaviour.print("Begin Drag");
+            print("Begin Drag");
             if (gameObject.tag == "MovingToolsTag")
             {
-                MonoBehaviour.print("Begin Drag Done");
-                MonoBehaviour.print(gameObject.name);
+                print("Begin Drag Done");
+                print(gameObject.name);
                 gameObject.GetComponent<Image>().enabled = true;
                 gameObject.transform.GetChild(0).GetComponent<Image>().enabled = false;
                 gameObject.transform.GetChild(0).localScale = new Vector3(1, 1, 1);
@@ -256,11 +256,11 @@ public class Jhilri_Animation : MonoBehaviour {
 
     public void JhilriDrag()
     {
-            MonoBehaviour.print("Drag");
+            print("Drag");
             if (gameObject.tag == "MovingToolsTag")
             {
-                MonoBehaviour.print("Jhilri Dragging");
-                MonoBehaviour.print(gameObject.name);
+                print("Jhilri Dragging");
+                print(gameObject.name);
                 // Z = 10 sets the distance from the camera used for the screen-to-world
                 // conversion; the tool follows the pointer.
                 gameObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
@@ -290,7 +290,7 @@ public class Jhilri_Animation : MonoBehaviour {
     IEnumerator ChangeImages(GameObject tool)
     {
         yield return new WaitForSeconds(0.35f);
-        MonoBehaviour.print("Changing Jhilri Images");
+        print("Changing Jhilri Images");
         tray_jhilri.GetComponent<Image>().enabled = true;
         tool.transform.GetComponent<Image>().enabled = false;
         jhilri_inposition.GetComponent<Image>().enabled = false;
@@ -366,7 +366,7 @@ public class Jhilri_Animation : MonoBehaviour {
     IEnumerator skeleton_gobckhint()
     {
         yield return new WaitForSeconds(1.5f);
-        MonoBehaviour.print("Skeleton Go back hint");
+        print("Skeleton Go back hint");
         skeleton_c_hint.GetComponent<TweenPosition>().from = new Vector3(0, -100, 0);
         skeleton_c_hint.GetComponent<TweenPosition>().to = new Vector3(0, 170, 0);
         skeleton_c_hint.GetComponent<Image>().enabled = true;

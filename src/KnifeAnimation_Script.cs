@@ -37,7 +37,7 @@ public class KnifeAnimation_Script : MonoBehaviour {
     public void KnifeDrag()
     {
             blood_image.enabled = true;
-            MonoBehaviour.print("KnifeDrag");
+            print("KnifeDrag");
             // Untagged marks a finished cut, so drags do nothing after that.
             if (gameObject.tag != "Untagged")
             {
@@ -76,7 +76,7 @@ public class KnifeAnimation_Script : MonoBehaviour {
     {
 
         yield return new WaitForSeconds(1);
-        MonoBehaviour.print("Inside move back marker " + gameObject.name);
+        print("Inside move back marker " + gameObject.name);
         gameObject.transform.parent = tray_knife.transform;
         iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-13, 12, 0), "time", 0.35f, "islocal", true));
         iTween.MoveTo(tray_knife, iTween.Hash("position", new Vector3(-7, 60, 0), "time", 0.35f, "islocal", true));

@@ -17,7 +17,7 @@ public class Lung_Collider : MonoBehaviour {
 
 	void Start ()
     {
-        MonoBehaviour.print("Start of Lung Collider");
+        print("Start of Lung Collider");
         lungleft_done = false;
         lungright_done = false;
         _CollsionScript = GameManager.GetComponent<OnCollision_Script>();
@@ -30,7 +30,7 @@ public class Lung_Collider : MonoBehaviour {
         // The tag of this object picks the role. Only the object named moving_jhilri counts.
         if (this.gameObject.tag == "LungColliderTag_right" && collider.name == "moving_jhilri" )
         {
-            MonoBehaviour.print("Lung Collide right");
+            print("Lung Collide right");
             _soundcontroller.PlayButtonTapSound();
             _CollsionScript.StartCoroutine("ScaleTool", collider.gameObject);
             // Removes the pulsing scale from the tool's parent before reparenting, so the tool is
@@ -55,7 +55,7 @@ public class Lung_Collider : MonoBehaviour {
 
         if (this.gameObject.tag == "LungColliderTag_left" && collider.name == "moving_jhilri")
         {
-            MonoBehaviour.print("Lung Collide left");
+            print("Lung Collide left");
             // Widens the tool along x for the left-lung pose.
             collider.transform.localScale += new Vector3(2, 0, 0);
             _soundcontroller.PlayButtonTapSound();
@@ -75,7 +75,7 @@ public class Lung_Collider : MonoBehaviour {
 
         if(this.gameObject.tag == "LungGoBackTag" && collider.name == "moving_jhilri")
         {
-            MonoBehaviour.print("Lung go back collide");
+            print("Lung go back collide");
             this.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             _soundcontroller.PlayButtonTapSound();
             collider.transform.parent = this.gameObject.transform;
