@@ -31,7 +31,7 @@ public class BPAnimation : MonoBehaviour
     void Start()
     {
         comp_bp = Compressed_BP.transform.GetComponent<UnityEngine.UI.Image>();
-        moving_bp = transform.gameObject.transform.GetComponent<UnityEngine.UI.Image>();
+        moving_bp = transform.GetComponent<UnityEngine.UI.Image>();
         _BPmeter_ani = BP_meter.GetComponent<BPmeter_Ani>();
         _toolsMoveOutScript = Manager.GetComponent<ToolsMoveOutScript>();
         _HintAnimationScript = Manager.GetComponent<HintAnimation>();
@@ -82,7 +82,7 @@ public class BPAnimation : MonoBehaviour
 
         print("Pointer Up");
         Compressed_BP.transform.GetComponent<UnityEngine.UI.Image>().enabled = false;
-        transform.gameObject.transform.GetComponent<UnityEngine.UI.Image>().enabled = true;
+        transform.GetComponent<UnityEngine.UI.Image>().enabled = true;
         // Release swaps back to the uncompressed image and lets the needle fall.
         _BPmeter_ani.StartCoroutine("MoveBpArrow_down");
     }

@@ -13,7 +13,7 @@ public class BPmeter_Ani : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        bp_arrow = transform.gameObject.transform.GetChild(0).gameObject;
+        bp_arrow = transform.GetChild(0).gameObject;
     }
 
     IEnumerator MoveBPmeter()

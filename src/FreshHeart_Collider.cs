@@ -63,10 +63,10 @@ public class FreshHeart_Collider : MonoBehaviour
                 // Retagging to PipeClickTag is what lets HeartMachine_Animation.click_pipes accept
                 // these pipes.
                 pipes[i].tag = "PipeClickTag";
-                vein_colliders.transform.GetChild(i).GetChild(3).gameObject.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
+                vein_colliders.transform.GetChild(i).GetChild(3).localScale = new Vector3(0.4f, 0.4f, 0.4f);
                 vein_colliders.transform.GetChild(i).GetChild(3).GetComponent<Image>().enabled = true;
                 // Moving the child last draws the shown image on top of its siblings.
-                vein_colliders.transform.GetChild(i).GetChild(3).gameObject.transform.SetAsLastSibling();
+                vein_colliders.transform.GetChild(i).GetChild(3).SetAsLastSibling();
             }
             finishParticlePS.transform.parent = vein_colliders.transform;
             print("Opening colliders again");

@@ -55,7 +55,7 @@ public class InjectionAnimation_Script : MonoBehaviour {
         // Waits 0.35 s, the same time as the tray move, before swapping images.
         yield return new WaitForSeconds(0.35f);
         print("Image:" + tool.name);
-        iTween.MoveTo(tool.transform.gameObject, iTween.Hash("position", new Vector3(-11, -78, 0), "time", 0.35f, "islocal", true));
+        iTween.MoveTo(tool, iTween.Hash("position", new Vector3(-11, -78, 0), "time", 0.35f, "islocal", true));
         tool.transform.parent.GetComponent<Image>().enabled = true;
         // Assumes the injection has at least three children with Image components.
         for (var i = 0; i < 3; i++)

@@ -129,7 +129,7 @@ public class OxygenMeter_animation : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.35f);       
         // Image is reparented to trayOxy before this, so parent below is the tray.
-        iTween.MoveTo(image.transform.gameObject, iTween.Hash("position", new Vector3(-11f, -78f, 0f), "time", 0.35f, "islocal", true));
+        iTween.MoveTo(image, iTween.Hash("position", new Vector3(-11f, -78f, 0f), "time", 0.35f, "islocal", true));
         image.GetComponent<UnityEngine.UI.Image>().enabled = false;
         image.transform.parent.GetComponent<UnityEngine.UI.Image>().enabled = true;
             Debug.Log(image.transform.parent.name);

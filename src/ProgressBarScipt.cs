@@ -22,8 +22,7 @@ public class ProgressBarScipt : MonoBehaviour {
         }
         else
         {
-            TweenPosition myScript=gameObject.GetComponent<TweenPosition>();
-            myScript.PlayReverse();
+            gameObject.GetComponent<TweenPosition>().PlayReverse();
         }
     }
 

@@ -29,7 +29,6 @@ public class SettingButtonsScript2 : MonoBehaviour {
 		musicOnSprite = Resources.Load <Sprite> (musicOnLocation);
 		musicOffSprite = Resources.Load <Sprite> (musicOffLocation);
 		Debug.Log(musicOnSprite);
-		imgMusicBtn = musicBtn.GetComponent <Image> ();  
 		imgMusicBtn = musicBtn.GetComponent <Image>();
 		// The off sprite is the default, and the branch below replaces it when KEY_SOUND is true.
 		imgMusicBtn.sprite = musicOffSprite;

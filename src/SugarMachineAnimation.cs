@@ -23,7 +23,7 @@ public class SugarMachineAnimation : MonoBehaviour {
 
     void Start()
     {
-        sugar_reading = gameObject.transform.GetChild(0).transform.GetComponent<UnityEngine.UI.Text>();
+        sugar_reading = gameObject.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>();
         initial_sugarlevel = 100;
         _toolsMoveOutScript = GameManager.GetComponent<ToolsMoveOutScript>();
         _OnCollision = GameManager.GetComponent<OnCollision_Script>();

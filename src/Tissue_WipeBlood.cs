@@ -73,7 +73,7 @@ public class Tissue_WipeBlood : MonoBehaviour
 								print ("Blood wiped out!");
 				Destroy(this.gameObject.transform.GetChild(0).gameObject);
 								wiped = true;
-				iTween.MoveTo((collider.gameObject),iTween.Hash("position",new Vector3(-7f,60f,0f),"time",0.25,"islocal",true));
+				iTween.MoveTo(collider.gameObject,iTween.Hash("position",new Vector3(-7f,60f,0f),"time",0.25,"islocal",true));
 				_soundcontroller.particlesEffect();
 				// Clearing the tag on the tissue's parent keeps it from being treated as a moving
 				// tool from here on.

@@ -67,7 +67,7 @@ public class ToolsMoveIn_2 : MonoBehaviour
 				// The single sparks object is moved under each tool in turn, so runs that overlap
 				// share it.
 				sparks.transform.SetParent (tool.transform);
-				sparks.transform.localPosition = new Vector3 (0f, 0f, (-100f));
+				sparks.transform.localPosition = new Vector3 (0f, 0f, -100f);
 				sparks.SetActive (true);
 				PS_sparks.Play ();
 				yield return new WaitForSeconds (1f);

@@ -51,7 +51,7 @@ public class scissor_collider : MonoBehaviour {
 		// Assumes the hand tray is the second child of the heart machine's parent.
 		_handtray_ani = heart_machine.transform.parent.GetChild(1).GetComponent<handtray_animation>();
 
-		_sewing_ani = moving_sew.transform.transform.GetComponent<sew_animation> ();
+		_sewing_ani = moving_sew.transform.GetComponent<sew_animation> ();
 
 		_CollsionScript = GameManager.GetComponent<OnCollision_Script> ();
 
@@ -272,7 +272,7 @@ public class scissor_collider : MonoBehaviour {
 
 		iTween.RotateTo (collider.gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
 		iTween.RotateTo (collider.transform.GetChild (0).gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
-		iTween.RotateTo (collider.transform.GetChild (1).gameObject.gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
+		iTween.RotateTo (collider.transform.GetChild (1).gameObject, iTween.Hash ("z", 0, "time", 1f, "islocal", true));
 
 		collider.transform.parent = tray_scissor.transform;
 
