@@ -46,10 +46,10 @@ public class AdsController : MonoBehaviour
     public void RequestInterstitial()
     {
         print("ReqAdmob");
-        string adUnitId2 = "ADMOB_INTERSTITIAL_AD_UNIT_ID";
+        string adUnitId = "ADMOB_INTERSTITIAL_AD_UNIT_ID";
         // Each call replaces the stored interstitial with a new one, so a load still in flight for
         // the old one is dropped.
-        interstitial = new InterstitialAd(adUnitId2);
+        interstitial = new InterstitialAd(adUnitId);
 
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);

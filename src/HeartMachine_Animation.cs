@@ -78,9 +78,9 @@ public class HeartMachine_Animation : MonoBehaviour {
 				print("Heart Machine go back");
 				machine.GetComponent<TweenPosition>().PlayReverse();
 				_toolsMoveInScript.StartCoroutine("ToolMoveIn",GameObject.Find("tray_sew").gameObject);
-                GameObject collider=GameObject.Find("vein_colliders");
+                GameObject vein_c=GameObject.Find("vein_colliders");
 			    for (var j = 0; j < 4; j++){
-					collider.transform.GetChild(j).GetChild(2).GetComponent<Image>().enabled = true;
+					vein_c.transform.GetChild(j).GetChild(2).GetComponent<Image>().enabled = true;
                 }
 			}
 		}

@@ -172,7 +172,7 @@ public class Jhilri_Animation : MonoBehaviour {
                 print("Bring right lung back");
                 _soundcontroller.PlayPopupWooshSound();
                 Destroy(lung_c.transform.GetChild(1).GetChild(0).gameObject);
-                // Like line 76, the y value comes from the left lung.
+                // As with the right layer above, the y value comes from the left side.
                 iTween.MoveTo(lung_right, iTween.Hash("position", new Vector3(180, lung_left.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-235, gameObject.transform.localPosition.y, 0), "time", 1, "islocal", true));
                 StartCoroutine("GoToTissueCollider");
@@ -345,19 +345,19 @@ public class Jhilri_Animation : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
         if (type == "layer")
         {
-            GameObject layer_left = jhilri_c.transform.GetChild(1).GetChild(1).gameObject;
-            layer_left.transform.GetComponent<TweenPosition>().from = new Vector3(138, -17, 0);
-            layer_left.transform.GetComponent<TweenPosition>().to = new Vector3(-12, -17, 0);
-            layer_left.GetComponent<Image>().enabled = true;
+            GameObject layer_hint = jhilri_c.transform.GetChild(1).GetChild(1).gameObject;
+            layer_hint.transform.GetComponent<TweenPosition>().from = new Vector3(138, -17, 0);
+            layer_hint.transform.GetComponent<TweenPosition>().to = new Vector3(-12, -17, 0);
+            layer_hint.GetComponent<Image>().enabled = true;
             gameObject.transform.GetChild(0).GetComponent<TweenScale>().enabled = true;
             gameObject.transform.GetChild(0).GetChild(0).GetComponent<Image>().enabled = true;
         }
         else
         {
-            GameObject lung_right = lung_c.transform.GetChild(1).GetChild(0).gameObject;
-            lung_right.transform.GetComponent<TweenPosition>().from = new Vector3(100, 0, 0);
-            lung_right.transform.GetComponent<TweenPosition>().to = new Vector3(-40, 0, 0);
-            lung_right.GetComponent<Image>().enabled = true;
+            GameObject lung_hint = lung_c.transform.GetChild(1).GetChild(0).gameObject;
+            lung_hint.transform.GetComponent<TweenPosition>().from = new Vector3(100, 0, 0);
+            lung_hint.transform.GetComponent<TweenPosition>().to = new Vector3(-40, 0, 0);
+            lung_hint.GetComponent<Image>().enabled = true;
             gameObject.transform.GetChild(0).GetComponent<TweenScale>().enabled = true;
             gameObject.transform.GetChild(0).GetChild(0).GetComponent<Image>().enabled = true;
         }

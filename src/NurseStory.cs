@@ -52,14 +52,14 @@ public class NurseStory : MonoBehaviour {
 
     public void Nurse_Story()
     {
-        StartCoroutine("start");
+        StartCoroutine("NurseAnimation");
     }
 
     /// <summary>
     /// Steps sprites nurse_loc+1..4 and back, 0.05 s each. InvokeRepeating in SpeechBubble repeats
     /// this every 0.5 s while text types.
     /// </summary>
-    IEnumerator start()
+    IEnumerator NurseAnimation()
     {
         for (int i = 1; i < 5; i++)
         {

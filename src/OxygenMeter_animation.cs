@@ -24,7 +24,7 @@ public class OxygenMeter_animation : MonoBehaviour {
     /// <summary>
     /// Starting value for the count; it is never reset, so a second run would begin above 50.
     /// </summary>
-    private int upperBp = 50;
+    private int oxygenReading = 50;
 
     // Use this for initialization
     void Start () {
@@ -96,12 +96,12 @@ public class OxygenMeter_animation : MonoBehaviour {
     }
     public void OxygenTextAnimation()
     {
-        upperBp++;
-        OxyText.text = upperBp.ToString();
+        oxygenReading++;
+        OxyText.text = oxygenReading.ToString();
         print(randomNo);
         // Equality is reached because the count starts below the lowest possible target and rises
         // by exactly one.
-        if (upperBp == randomNo)
+        if (oxygenReading == randomNo)
         {
             CancelInvoke("OxygenTextAnimation");
             StartCoroutine("ToolsMoveOut");

@@ -171,8 +171,8 @@ public class StrecherAnimation : MonoBehaviour
 		{
 				yield return new WaitForSeconds (1.5f);
 				print ("JhilriHint");
-				GameObject JhilriColliderTag = GameObject.FindGameObjectWithTag ("JhilriColliderTag_left");
-				JhilriColliderTag.transform.GetChild(0).GetComponent<Image>().enabled = true;
+				GameObject jhilri_coll = GameObject.FindGameObjectWithTag ("JhilriColliderTag_left");
+				jhilri_coll.transform.GetChild(0).GetComponent<Image>().enabled = true;
 
 		}
 

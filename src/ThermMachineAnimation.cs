@@ -22,7 +22,7 @@ public class ThermMachineAnimation : MonoBehaviour
     /// <summary>
     /// Counter start; it climbs once per tick until it equals the random target.
     /// </summary>
-    int upperBp = 50;
+    int temperatureReading = 50;
     OnCollision_Script _OnCollision;
     SoundController _soundcontroller;
 
@@ -100,11 +100,11 @@ public class ThermMachineAnimation : MonoBehaviour
     {
         // The counter is never reset, so a second run would start above the target and never hit
         // equality.
-        upperBp++;
-        temperatureText.text = upperBp.ToString();
-        movingTherm_text.text = upperBp.ToString();
+        temperatureReading++;
+        temperatureText.text = temperatureReading.ToString();
+        movingTherm_text.text = temperatureReading.ToString();
         Debug.Log(randomNo);
-        if (upperBp == randomNo)
+        if (temperatureReading == randomNo)
         {
             _soundcontroller.particlesEffect();
             // Indexed by character number, so the array needs an entry per character, with CHAR_NO

@@ -99,7 +99,7 @@ public class Tissue_WipeBlood : MonoBehaviour
 
 				yield return new WaitForSeconds (2f);
 				// The 2 s wait lets the tray finish leaving before the spreader hint appears.
-				GameObject StrecherColliderTag = GameObject.FindGameObjectWithTag ("StrecherColliderTag");
-		StrecherColliderTag.transform.GetChild(0).GetComponent<Image>().enabled = true;
+				GameObject strecher_coll = GameObject.FindGameObjectWithTag ("StrecherColliderTag");
+		strecher_coll.transform.GetChild(0).GetComponent<Image>().enabled = true;
 		}
 }

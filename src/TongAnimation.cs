@@ -82,10 +82,10 @@ public class TongAnimation : MonoBehaviour
 				// Sets the tool counter directly, so the next EnableNextTool call unlocks
 				// trayTools[10].
 				_ToolLockCountScript.global_ToolNo = 11;
-				GameObject moving_jhlri = GameObject.Find ("moving_jhilri");
-				moving_jhlri.tag = "JhilriClickTag2";
-				moving_jhlri.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
-				moving_jhlri.transform.GetChild(0).GetComponent<TweenScale>().enabled = true;
+				GameObject moving_jhilri = GameObject.Find ("moving_jhilri");
+				moving_jhilri.tag = "JhilriClickTag2";
+				moving_jhilri.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
+				moving_jhilri.transform.GetChild(0).GetComponent<TweenScale>().enabled = true;
 
 		GameObject lung_c = GameObject.Find("lung_collider");
 		lung_c.transform.GetChild(0).GetChild(0).GetComponent<TweenPosition>().from= new Vector3(-100f,0f,0f);

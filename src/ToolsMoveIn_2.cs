@@ -79,7 +79,7 @@ public class ToolsMoveIn_2 : MonoBehaviour
 		IEnumerator InjectionHint ()
 		{
 				yield return new WaitForSeconds (1f);
-				GameObject Colliderttag = GameObject.FindGameObjectWithTag ("InjectionColliderTag");
-		Colliderttag.transform.GetChild(0).GetComponent<Image>().enabled = true;
+				GameObject injection_coll = GameObject.FindGameObjectWithTag ("InjectionColliderTag");
+		injection_coll.transform.GetChild(0).GetComponent<Image>().enabled = true;
 		}
 }

@@ -226,10 +226,10 @@ public class scissor_collider : MonoBehaviour {
 			
 				// Read before reparenting, so the index comes from the heart's current sibling
 				// position plus two.
-				int parent_chlid = heart.transform.GetSiblingIndex () + 2;
+				int sibling_index = heart.transform.GetSiblingIndex () + 2;
 
 				gameObject.transform.parent.SetParent (everything.transform.GetChild(0).GetChild(0));
-				gameObject.transform.parent.SetSiblingIndex (parent_chlid);
+				gameObject.transform.parent.SetSiblingIndex (sibling_index);
 
 
 
